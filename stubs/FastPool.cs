@@ -1,4 +1,4 @@
-// Small working replacement for the FastPool object-pool package: one pool kept a prefab, each
+// Small working replacement for the FastPool object-pool package: one pool per prefab, each
 // handing out new instances of it.
 using System.Collections.Generic;
 using UnityEngine;
