@@ -95,7 +95,7 @@ namespace FossilHunters
             // Durability may go below zero. Any value at or below zero breaks the stone.
             durability -= amount;
 
-            if(durability <= 0)
+            if(durability <= 0 && !isBroken)
             {
                 GetBroken();
             }

@@ -3,8 +3,7 @@ using UnityEngine;
 namespace FossilHunters
 {
     /// <summary>
-    /// Base for a component the scene holds once. Instance is the live one, and null once it has
-    /// been destroyed.
+    /// Base for a component the scene holds once. Instance is null once it is destroyed.
     /// </summary>
     public class Singleton<T> : MonoBehaviour where T : Singleton<T>
     {

@@ -70,6 +70,14 @@ namespace FossilHunters
             }
         }
 
+        private void OnDestroy()
+        {
+            if (PlayerManager.Instance != null)
+            {
+                PlayerManager.Instance.OnPlayerSweep -= Instance_OnPlayerSweep;
+            }
+        }
+
         public bool OnUse(PlayerBehaviour who)
         {
             // Cant sweep it up
@@ -90,7 +98,7 @@ namespace FossilHunters
 
                     UpdateSweepShrink();
 
-                    if (animator && sweepTriggerName.Length > 0)
+                    if (animator && cleanTriggerName.Length > 0)
                     {
                         animator.SetTrigger(cleanTriggerName);
                     }

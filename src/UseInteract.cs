@@ -48,6 +48,15 @@ namespace FossilHunters
             }
         }
 
+        private void OnEnable()
+        {
+            // Puts back the handler that OnDisable removed.
+            if (subscribed)
+            {
+                PlayerManager.Instance.OnPlayerUse += Instance_OnPlayerUse;
+            }
+        }
+
         private void OnDisable()
         {
             // Only removes the handler when Start added one. The check also covers a PlayerManager

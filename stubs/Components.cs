@@ -28,7 +28,6 @@ namespace UnityEngine
 
     public class Material
     {
-        // The main color, "_Color".
         public Color color;
 
         public void SetColor(string name, Color value)
@@ -44,7 +43,6 @@ namespace UnityEngine
     {
         private Material ownMaterial;
 
-        // Each renderer has a material of its own.
         public Material material => ownMaterial ??= new Material();
     }
 

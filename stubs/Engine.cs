@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        // The live objects of the scene.
         public static readonly List<GameObject> Objects = new List<GameObject>();
 
         internal static readonly List<MonoBehaviour> starting = new List<MonoBehaviour>();

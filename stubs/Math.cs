@@ -100,10 +100,9 @@ namespace UnityEngine
             return random.Next(min, max);
         }
 
-        // max included.
         public static float Range(float min, float max)
         {
-            return min + (max - min) * (random.Next(0x1000001) / (float)0x1000000);
+            return min + (max - min) * (float)random.NextDouble();
         }
 
         public static Vector2 insideUnitCircle

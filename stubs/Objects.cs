@@ -53,15 +53,6 @@ namespace UnityEngine
 
         private static object Own(object value, Dictionary<Object, Object> map)
         {
-            if (value is IList list && value.GetType().IsGenericType)
-            {
-                IList copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in list)
-                {
-                    copy.Add(Own(item, map));
-                }
-                return copy;
-            }
             return value is Object obj && map.TryGetValue(obj, out Object own) ? own : value;
         }
 
@@ -163,7 +154,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
 
-        public Transform transform => gameObject.transform;
+        public Transform transform => this ? gameObject.transform : throw new InvalidOperationException("destroyed");
 
         public T GetComponent<T>()
         {
@@ -188,9 +179,9 @@ namespace UnityEngine
             {
                 bool was = isEnabled;
                 isEnabled = value;
-                if (was && !value)
+                if (was != value)
                 {
-                    Engine.Send(this, "OnDisable");
+                    Engine.Send(this, value ? "OnEnable" : "OnDisable");
                 }
             }
         }

@@ -27,6 +27,7 @@ namespace FossilHunters.Tests
             // Damage breaks at zero too; crushing and OnBreak break at once.
             Assert.True(damaged.OnDamage(2, null));
             Assert.False(damaged.OnDamage(1, null));
+            Assert.False(damaged.OnDamage(1, null));
             Assert.False(crushed.OnCrush());
             broken.OnBreak();
             Assert.Equal((3, 0), (Count("FX/Break"), Count("Runestone")));

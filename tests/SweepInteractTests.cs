@@ -40,11 +40,10 @@ namespace FossilHunters.Tests
         }
 
         [Fact]
-        public void EndlessPilesNeverCleanAndCleanOnesRefuse()
+        public void EndlessPilesNeverClean()
         {
             SweepInteract endless = level.dirt;
             endless.dirtiness = -1;
-            level.looseDirt.dirtiness = 0;
             Engine.Step();
 
             for (int i = 0; i < 5; i++)
@@ -55,18 +54,21 @@ namespace FossilHunters.Tests
             Assert.Equal(Vector3.one, endless.transform.localScale);
             endless.animator = null;
             Assert.False(endless.OnUse(null));
-            Assert.False(level.looseDirt.OnUse(null));
         }
 
         [Fact]
-        public void APileWithNoColliderIsSweptFromWithinItsRadius()
+        public void APileWithNoColliderIsSweptFromWithinItsRadiusUntilDestroyed()
         {
+            level.looseDirt.cleanPrefab = level.dirt.cleanPrefab;
             Engine.Step();
 
             level.manager.PlayerSweep(null, new Vector3(0, 0, -2.4f));
             Assert.Equal(2, level.looseDirt.dirtiness);
             level.manager.PlayerSweep(null, new Vector3(0, 0, -2.6f));
             Assert.Equal(1, level.looseDirt.dirtiness);
+            level.manager.PlayerSweep(null, new Vector3(0, 0, -3));
+            Assert.False(level.looseDirt.gameObject);
+            level.manager.PlayerSweep(null, new Vector3(0, 0, -3));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace FossilHunters.Tests
             manager.PlayerUse(null, new Vector3(-2, 0, 2));
             button.enabled = true;
             manager.PlayerUse(null, new Vector3(-2, 0, 2));
-            Assert.Equal(2, uses);
+            Assert.Equal(3, uses);
         }
     }
 }
