@@ -1,5 +1,4 @@
 using UnityEngine;
-using FossilHunters;
 
 namespace FossilHunters
 {
@@ -70,12 +69,10 @@ namespace FossilHunters
             if (!value)
             {
                 Rigidbody rigidbody = GetComponent<Rigidbody>();
+                if (rigidbody)
                 {
-                    if (rigidbody)
-                    {
-                        cachedRigidbody = new CachedRigidbody(rigidbody);
-                        Destroy(rigidbody);
-                    }
+                    cachedRigidbody = new CachedRigidbody(rigidbody);
+                    Destroy(rigidbody);
                 }
             }
             else
@@ -96,22 +93,20 @@ namespace FossilHunters
         public void IsPassenger(bool value)
         {
             Rigidbody rigidbody = GetComponent<Rigidbody>();
+            if (rigidbody)
             {
-                if (rigidbody)
+                if (value)
                 {
-                    if (value)
+                    hasNonKinematicRigidbody = !rigidbody.isKinematic;
+                    if (hasNonKinematicRigidbody)
                     {
-                        hasNonKinematicRigidbody = !rigidbody.isKinematic;
-                        if (hasNonKinematicRigidbody)
-                        {
-                            rigidbody.isKinematic = true;
-                            return;
-                        }
+                        rigidbody.isKinematic = true;
+                        return;
                     }
-                    else if (hasNonKinematicRigidbody)
-                    {
-                        rigidbody.isKinematic = false;
-                    }
+                }
+                else if (hasNonKinematicRigidbody)
+                {
+                    rigidbody.isKinematic = false;
                 }
             }
         }
@@ -127,7 +122,7 @@ namespace FossilHunters
             // An empty path is only logged. The empty string is still returned.
             if (this.resourcePath == string.Empty)
             {
-                Debug.LogError("Asset: " + this.gameObject.name + " doesn't have an AssetName - you likely need to 'Apply' it's prefab.", base.gameObject);
+                Debug.LogError("Asset: " + this.gameObject.name + " doesn't have an AssetName - you likely need to 'Apply' it's prefab.", this.gameObject);
             }
             return this.resourcePath;
         }
@@ -174,14 +169,12 @@ namespace FossilHunters
         /// </summary>
         public static Vector3 RoundVector3(Vector3 inVector)
         {
-            Vector3 result = inVector;
-            return result;
+            return inVector;
         }
 
         public static Quaternion RoundQuaternion(Quaternion inQuaternion)
         {
-            Quaternion result = inQuaternion;
-            return result;
+            return inQuaternion;
         }
 
         public static float RoundDecimals(float value)
