@@ -178,7 +178,7 @@ namespace FossilHunters
 
             // With a max of 4 and 3 left, t is 0.75. A linear curve then moves the scale 25% of
             // the way toward endScale.
-            float t = ((float)dirtiness / (float)maxDirtiness);
+            float t = dirtiness / maxDirtiness;
             shrinkThis.transform.localScale = Vector3.Lerp(startScale, endScale, 1 - shrinkRate.Evaluate(t));
         }
     }
