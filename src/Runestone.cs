@@ -53,30 +53,30 @@ namespace FossilHunters
         public void ChooseDrop()
         {
             int totalWeight = 0;
-            foreach (RuneStoneDrop rngDrop in drops)
+            foreach (RuneStoneDrop drop in drops)
             {
-                totalWeight += rngDrop.dropChance;
+                totalWeight += drop.dropChance;
             }
 
             // With no drops, or all weights at zero, this returns 0 and no entry matches, so
             // nothing drops.
-            int chosenIndex = Random.Range(0, totalWeight);
+            int roll = Random.Range(0, totalWeight);
 
-            int previousItem = 0;
+            int previousTotal = 0;
             totalWeight = 0;
 
-            foreach (RuneStoneDrop rngDrop in drops)
+            foreach (RuneStoneDrop drop in drops)
             {
-                totalWeight += rngDrop.dropChance;
+                totalWeight += drop.dropChance;
 
                 // An entry with a weight of zero has an empty range and is never picked.
-                if (chosenIndex >= previousItem && chosenIndex < totalWeight)
+                if (roll >= previousTotal && roll < totalWeight)
                 {
-                    FastPoolManager.GetPool(rngDrop.dropItem, true).FastInstantiate(transform.position, Quaternion.identity);
+                    FastPoolManager.GetPool(drop.dropItem, true).FastInstantiate(transform.position, Quaternion.identity);
                     break;
                 }
 
-                previousItem = totalWeight;
+                previousTotal = totalWeight;
             }
         }
 
